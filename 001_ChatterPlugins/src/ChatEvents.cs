@@ -32,7 +32,12 @@ namespace Chatter.Plugins
         /// <summary>
         /// Message is localized just to the plugin
         /// </summary>
-        Plugin = 0x0002
+        Plugin = 0x0002,
+
+        /// <summary>
+        /// Message was sent by this client.
+        /// </summary>
+        Sent = 0x0004
     }
 
     public enum MessageType

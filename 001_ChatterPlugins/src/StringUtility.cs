@@ -10,7 +10,7 @@ namespace Chatter.Plugins
         /// <param name="firstString">string Base string for comparison</param>
         /// <param name="secondString">String string for comparison</param>
         /// <returns>int value between 0-100</returns>
-        public static int StringDistance(string firstString, string secondString)
+        public static int StringDistance(this string firstString, string secondString)
         {
             int str1Len, str2Len;
             str1Len = firstString.Length;
@@ -41,13 +41,13 @@ namespace Chatter.Plugins
                 {
                     if (String1[I] == String2[J])
                     {
-                        // L holds K, one less than the run length, so a run only counts from two
+                        // L holds K + 1, the run length; K starts at 1, so a run only counts from two
                         // matching characters.
                         for (int K = 1; (I + K < String1.Length) && (J + K < String2.Length) && (String1[I + K] == String2[J + K]); K++)
                         {
-                            if (K > L)
+                            if (K + 1 > L)
                             {
-                                L = K;
+                                L = K + 1;
                                 PosI = I;
                                 PosJ = J;
                             }

@@ -73,21 +73,21 @@ namespace RandomSayingsPlugin {
       string activeChannel = chatController.ActiveChannel;
 
       if (activeChannel != null) {
-        chatController.Message(activeChannel, MessageType.Normal, GetFormattedWittySaying());
+        chatController.Message(activeChannel, MessageType.Message, GetFormattedWittySaying());
       }
     }
 
     private void OnMessage(Object o, MessageEventArgs e) {
       // Replies go back to the same channel, so skipping the client's own messages keeps them from
       // being read as new commands.
-      if (e.IsChannelMessage && e.MessageType == MessageType.Normal && (e.MessageFlags & ChatMessageFlags.SelfMessage) == 0) {
+      if (e.IsChannelMessage && e.MessageType == MessageType.Message && (e.MessageFlags & MessageFlags.Sent) == 0) {
         // This check comes before "!saying add:" and "!saying find:" because each test is a prefix
         // match; "!saying" alone is tested last with Equals after Trim.
         if (e.Message.StartsWith("!saying help", StringComparison.InvariantCultureIgnoreCase)) {
-          chatController.Message(e.Recipient, MessageType.Normal, "Commands:");
-          chatController.Message(e.Recipient, MessageType.Normal, "  !saying               Says something.");
-          chatController.Message(e.Recipient, MessageType.Normal, "  !saying add: message  Adds a new saying.");
-          chatController.Message(e.Recipient, MessageType.Normal, "  !saying find: message Finds a stored saying.");
+          chatController.Message(e.Recipient, MessageType.Message, "Commands:");
+          chatController.Message(e.Recipient, MessageType.Message, "  !saying               Says something.");
+          chatController.Message(e.Recipient, MessageType.Message, "  !saying add: message  Adds a new saying.");
+          chatController.Message(e.Recipient, MessageType.Message, "  !saying find: message Finds a stored saying.");
         }
         else if (e.Message.StartsWith("!saying add:", StringComparison.InvariantCultureIgnoreCase)) {
           string saying = e.Message.Substring("!saying add:".Length).Trim();
@@ -117,11 +117,11 @@ namespace RandomSayingsPlugin {
             }
           }
 
-          chatController.Message(e.Recipient, MessageType.Normal, matchText);
+          chatController.Message(e.Recipient, MessageType.Message, matchText);
         }
         else if (e.Message.Trim().Equals("!saying", StringComparison.InvariantCultureIgnoreCase)) {
           string witty = GetFormattedWittySaying();
-          chatController.Message(e.Recipient, MessageType.Normal, witty);
+          chatController.Message(e.Recipient, MessageType.Message, witty);
         }
       }
     }
