@@ -14,6 +14,7 @@ namespace Chatter.Tests
         [InlineData("ab", "ba", 0)]
         [InlineData("abcd", "abce", 75)]
         [InlineData("abcde", "abcxcde", 83)]
+        [InlineData("abaa", "abbaa", 66)]
         public void StringDistance_CountsRunsOfTwoOrMoreCharacters(string first, string second, int expected)
         {
             Assert.Equal(expected, first.StringDistance(second));

@@ -43,7 +43,7 @@ namespace Chatter.Plugins
                     {
                         // L holds K + 1, the run length; K starts at 1, so a run only counts from two
                         // matching characters.
-                        for (int K = 1; (I + K < String1.Length) && (J + K < String2.Length) && (String1[I + K] == String2[J + K]); K++)
+                        for (int K = 1; (I + K < End1) && (J + K < End2) && (String1[I + K] == String2[J + K]); K++)
                         {
                             if (K + 1 > L)
                             {
