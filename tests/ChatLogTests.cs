@@ -2,6 +2,7 @@ using System.IO;
 using Chatter.Plugins;
 using Chatter.Plugins.Events;
 using ChatterHost;
+using StandardPlugins;
 using Xunit;
 
 namespace Chatter.Tests
@@ -17,6 +18,16 @@ namespace Chatter.Tests
             Assert.Equal(2, lines.Length);
             Assert.EndsWith(" * Chatter starting up.", lines[0]);
             Assert.EndsWith(" * Chatter shutting down.", lines[1]);
+        }
+
+        [Fact]
+        public void AFolderAsTheSavedFileName_DropsTheLinesAndTheHostGoesOn()
+        {
+            NewSettings().Save(new ChatLog.LogOptions { Filename = Folder });
+
+            Run("/join #test", "hello").StopPlugins();
+
+            Assert.Contains("#test <tester> hello", Output.ToString());
         }
 
         [Fact]

@@ -92,10 +92,10 @@ namespace StandardPlugins
                     streamWriter = new StreamWriter(myOptions.Filename,
                     true, new UTF8Encoding(false));
                 }
-                catch (IOException)
+                catch (System.Exception e) when (e is IOException || e is System.UnauthorizedAccessException)
                 {
-                    // If the file cannot be opened, this line is dropped and the next Record tries
-                    // to open it again.
+                    // If the file cannot be opened, or access to it is denied, this line is dropped
+                    // and the next Record tries to open it again.
                     return;
                 }
             }
