@@ -126,26 +126,26 @@ namespace StandardPlugins
         {
             // Only the first letter of the message type is kept as a tag, so a type named Private
             // gives "[P] ".
-            string messageType = "[" + e.MessageType.ToString().Substring(0, 1) + "] ";
+            string line = "[" + e.MessageType.ToString().Substring(0, 1) + "] ";
             // Strips CR, LF and NUL so each message stays on one log line; "a\r\nb" is logged as
             // "ab".
             string messageBody = e.Message.Replace("\r", "").Replace("\n", "").Replace("\0", "");
 
             if ((e.MessageFlags & MessageFlags.Plugin) != 0)
             {
-                messageType = "(Plugin) " + messageType;
+                line = "(Plugin) " + line;
             }
 
             if ((e.MessageFlags & MessageFlags.Sent) != 0)
             {
-                messageType = messageType + e.Sender + " -> " + e.Recipient + ": " + messageBody;
+                line = line + e.Sender + " -> " + e.Recipient + ": " + messageBody;
             }
             else
             {
-                messageType = messageType + e.Recipient + " <- " + e.Sender + ": " + messageBody;
+                line = line + e.Recipient + " <- " + e.Sender + ": " + messageBody;
             }
 
-            Record(messageType);
+            Record(line);
         }
 
         private IChatController chatController;
