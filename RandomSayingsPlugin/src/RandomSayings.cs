@@ -120,8 +120,7 @@ namespace RandomSayingsPlugin {
           chatController.Message(e.Recipient, MessageType.Message, matchText);
         }
         else if (e.Message.Trim().Equals("!saying", StringComparison.InvariantCultureIgnoreCase)) {
-          string witty = GetFormattedWittySaying();
-          chatController.Message(e.Recipient, MessageType.Message, witty);
+          chatController.Message(e.Recipient, MessageType.Message, GetFormattedWittySaying());
         }
       }
     }
